@@ -1,0 +1,505 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.Mvc;
+using MvcApplication1.Models;
+
+namespace MvcApplication1.Controllers
+{
+    public class UserController : Controller
+    {
+        static int questionId;
+        IUserInterface interface1;
+
+        public ActionResult ViewProfile(int id)
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            User user = interface1.getUser(id);
+            return View(user);
+        }
+
+
+        public UserController(MvcApplication1.Models.IUserInterface obj)
+        {
+            interface1 = obj;
+        }
+
+        public ActionResult MyAllQuestions()
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            return View(interface1.myQuestion(obj.Id));
+        }
+
+        public ActionResult deletion(int id)
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            List<Comment> comments = new List<Comment>();
+            comments = interface1.getAllComments(id);
+            if (comments != null)
+            {
+                foreach (var item in comments)
+                {
+                    interface1.deleteComment(item.Id);
+                }
+            }
+            interface1.deleteQuestion(id);
+            return RedirectToAction("DeleteMyQuestion");
+        }
+
+
+        public ActionResult History()
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            return View(interface1.myHistory(obj.Id));
+        }
+
+        public ActionResult DeleteMyQuestion()
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            User user1 = (User)Session["User"];
+            return View(interface1.myQuestion(user1.Id));
+        }
+
+
+        public ActionResult UserQuestion()
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            int id = Int32.Parse(Request["Id"]);
+            return View(interface1.getQuestion(id));
+        }
+
+        public ActionResult Index()
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            return RedirectToAction("HomePage");
+        }
+        
+        public ActionResult HomePage()
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            ViewBag.balance = interface1.presentMoney(obj.Id);
+            User obj1 = interface1.getUser(obj.Id);
+            return View(obj1);
+        }
+
+
+        public ActionResult viewDetails()
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            return View(interface1.getUser(obj.Id));
+        }
+
+        public ActionResult EditDetails()
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            return View(interface1.getUser(obj.Id));
+        }
+
+        public ActionResult updateForm1()
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            return View(interface1.getUser(obj.Id));
+        }
+
+        public ActionResult Update1(User obj)
+        {
+            User obj1 = (User)Session["User"];
+            if (obj1 == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            interface1.updateUser(obj);
+            return RedirectToAction("HomePage");
+
+        }
+
+
+        public ActionResult question()
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            return View();
+        }
+        public ActionResult getQuestion(UserQuestion q)
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            q.UserId = obj.Id;
+            interface1.addQuestion(q);
+            return View("question");
+        }
+
+        public ActionResult updateThisQuestion(int id)
+        {
+            return View(interface1.getQuestion(id));
+        }
+
+        public ActionResult updateQ(UserQuestion q)
+        {
+            Console.WriteLine(q.Id);
+            Console.WriteLine(q.Title);
+            Console.WriteLine(q.Question);
+            interface1.updateQuestion(q);
+            return RedirectToAction("UpdateQuestion");
+        }
+
+        public ActionResult UpdateQuestion()
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            return View(interface1.myQuestion(obj.Id));
+        }
+
+        public ActionResult DeleteComment(int id)
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            int temp = (int)Session["Detail"];
+            interface1.deleteComment(id);
+            return RedirectToAction("detailQuestion", new { id = temp });
+        }
+
+        public ActionResult detailQuestion(int id)
+        {
+            Session["Detail"] = id;
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            questionId = id;
+            UserQuestion temp = interface1.getQuestion(id);
+            ViewBag.obj = temp;
+            ViewBag.user = interface1.getUser(temp.UserId);
+            ViewBag.user = obj;
+            List<Comment> ans = interface1.getComments(id);
+            ViewBag.p = interface1.getUserList();
+            if (ans == null)
+            {
+                return View();
+            }
+            return View(ans);
+        }
+
+        public ActionResult comment(string comment)
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            Comment temp = new Comment();
+            temp.QuestionId = questionId;
+            temp.UserId = obj.Id;
+            temp.Comment1 = comment;
+            interface1.saveComment(temp);
+            return RedirectToAction("detailQuestion", new { id = questionId });
+        }
+
+
+        public ActionResult newComment(int questionid)
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            return RedirectToAction("detailQuestion");
+        }
+
+        public ActionResult PostedQuestion()
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            List<UserQuestion> ans = interface1.getAllQuestion();
+            return View(ans);
+        }
+
+
+        public ActionResult Login()
+        {
+            Session.Abandon();
+            return RedirectToAction("Login", "Login");
+        }
+
+
+        public ActionResult uploadPicture()
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            return View();
+        }
+
+        public ActionResult Deposite()
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            SaveMoney userMoney = interface1.presentMoney(obj.Id);
+            if (userMoney == null)
+            {
+                ViewBag.message = 0;
+            }
+            else
+            {
+                ViewBag.message = userMoney.Money;
+            }
+            return View();
+
+        }
+
+
+        public ActionResult addMoney(SaveMoney obj)
+        {
+            User obj1 = (User)Session["User"];
+            if (obj1 == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            SaveMoney temp = interface1.presentMoney(obj1.Id);
+            if (temp != null)
+            {
+                System.Console.WriteLine(obj1.Id);
+                temp.UserId = obj1.Id;
+                temp.Money += obj.Money;
+                interface1.updateMoney(temp);
+            }
+            else
+            {
+                SaveMoney temp1 = new SaveMoney();
+                System.Console.WriteLine(obj1.Id);
+                temp1.UserId = obj1.Id;
+                temp1.Money = obj.Money;
+                interface1.updateMoney(temp1);
+            }
+            return RedirectToAction("Deposite");
+        }
+
+
+        public ActionResult Transction(int? Friend)
+        {
+            if (Friend == -1 || Friend == null)
+            {
+                Session["Er"] = "Please Select one Friend";
+
+                return RedirectToAction("selectFriend");
+            }
+            Session["Er"] = null;
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            SaveMoney userMoney = interface1.presentMoney(obj.Id);
+            Session["MyFriend"] = Friend;
+            if (userMoney == null)
+            {
+                ViewBag.message = 0;
+            }
+            else
+            {
+                ViewBag.message = userMoney.Money;
+            }
+            return View();
+
+        }
+
+        public ActionResult SaveTransction(Transction transcationObj)
+        {
+            User obj1 = (User)Session["User"];
+            if (obj1 == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            transcationObj.ReceiverId = (int)Session["MyFriend"];
+            System.Console.WriteLine(transcationObj.ReceiverId);
+            System.Console.WriteLine(transcationObj.Money);
+            SaveMoney temp = interface1.presentMoney(obj1.Id);
+            User temp1 = interface1.getUser(transcationObj.ReceiverId);
+            if (temp == null || temp.Money < transcationObj.Money)
+            {
+                ViewBag.message = "You have not enough money in your account";
+                return View("Error");
+            }
+            if (temp1 == null)
+            {
+                ViewBag.message = "Your Receiver Have no account in my bank....";
+                return View("Error");
+            }
+            Transction obj = new Transction();
+            obj.SenderId = obj1.Id;
+            obj.ReceiverId = transcationObj.ReceiverId;
+            obj.Money = transcationObj.Money;
+            DateTime now = DateTime.Now;
+            obj.Date = now;
+            interface1.addMoney(obj.ReceiverId, obj.Money);
+            interface1.SubMoney(obj.SenderId, obj.Money);
+            interface1.addTransction(obj);
+            return RedirectToAction("selectFriend");
+
+        }
+
+
+
+
+
+        [HttpPost]
+        public ActionResult saveprofile()
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            if (Request.Files.Count > 0)
+            {
+                string path = "~/Content/Users/";
+                {
+                    HttpPostedFileBase files = Request.Files[0];
+                    string fname = files.FileName;
+                    System.Console.WriteLine(obj.Id);
+                    string m = "img" + obj.Id + ".";
+                    Console.WriteLine(m);
+                    if (files != null && files.ContentLength > 0)
+                    {
+                        string fileName1 = System.IO.Path.GetFileName(files.FileName);
+                        string Check = fileName1.ToString();
+                        string[] value = Check.Split(new char[] { '.' });
+                        m += value[value.Length - 1];
+                        string FilePath = System.IO.Path.Combine(Server.MapPath(path), m);
+
+                        //Save Image File
+                        files.SaveAs(FilePath);
+                        User user = interface1.getUser(obj.Id);
+                        user.Picture = m;
+                        interface1.placePicture(user);
+
+                    }
+
+
+                }
+
+            }
+            return RedirectToAction("HomePage");
+        }
+
+
+
+        public ActionResult friend()
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            return View();
+        }
+
+
+        public ActionResult AddFriend(Firend obj)
+        {
+            User user1 = (User)Session["User"];
+            if (user1 == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            User tempuser = interface1.getUser(obj.FriendId);
+            if (tempuser == null)
+            {
+                ViewBag.message = "No user of you given id exits in our Bank";
+                return View("Error");
+            }
+            tempuser = (User)Session["User"];
+            obj.MyId = tempuser.Id;
+            bool Ans = interface1.checkAlreadyFriend(obj.MyId, obj.FriendId);
+            if (obj.MyId == obj.FriendId)
+            {
+                ViewBag.message = "Can not add yourself";
+                return View("Error");
+            }
+            if (Ans)
+            {
+                ViewBag.message = "Friend Already Exit in your list";
+                return View("Error");
+            }
+            interface1.addFriend(obj);
+            return RedirectToAction("friend");
+        }
+
+
+        public ActionResult selectFriend()
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            ViewBag.print = (string)Session["Er"];
+            return View(interface1.getAllFreinds(obj.Id));
+        }
+    }
+}

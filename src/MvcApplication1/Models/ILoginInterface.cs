@@ -1,0 +1,14 @@
+using System.Web;
+
+namespace MvcApplication1.Models
+{
+    public interface ILoginInterface
+    {
+        User checkAlreadyExit(User obj);
+        User checkUserExit(User obj);
+        bool IsName(string email);
+        User AddUser(User obj);
+        bool IsEmail(string u);
+
+    }
+}
