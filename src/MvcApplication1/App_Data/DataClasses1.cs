@@ -5,7 +5,7 @@ using System.Web.Mvc;
 
 namespace MvcApplication1.Models
 {
-    public class Validate
+    public class User
     {
         public int Id{ get; set; }
         [Required(ErrorMessage = "Username field is required")]
@@ -14,7 +14,7 @@ namespace MvcApplication1.Models
 
         [DataType(DataType.EmailAddress)]
         [Required(ErrorMessage = "Email field is required")]
-        [Remote("EmailUse","Login",ErrorMessage = "Please Enter unique email it is already in use")]
+        [Remote("CheckEmail","Login",ErrorMessage = "Please Enter unique email it is already in use")]
         public string Email { get; set; }
 
 

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace MvcApplication1.Models
 {
-    public class UserClass : IUserInterface
+    public class UserClass : IUserInterface, IAdminInterface
     {
         BankWithEFEntities2 bankObj = new BankWithEFEntities2();
 
@@ -310,5 +310,67 @@ namespace MvcApplication1.Models
             
         }
 
+        //IAdminInterface: the members that UserClass has under other names
+        public string getUserName(int id)
+        {
+            return getName(id);
+        }
+
+        public User getUser(string UserName)
+        {
+            try
+            {
+                return (bankObj.Users.First(x => x.Username == UserName));
+            }
+            catch
+            {
+                return null;
+            }
+        }
+
+        public bool deleteUser(int id)
+        {
+            try
+            {
+                var user = bankObj.Users.First(x => x.Id == id);
+                bankObj.Users.Remove(user);
+                bankObj.SaveChanges();
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        public void addComment(Comment obj)
+        {
+            saveComment(obj);
+        }
+
+        public void saveQuestion(UserQuestion q)
+        {
+            addQuestion(q);
+        }
+
+        public List<SaveMoney> getAllMoney()
+        {
+            return bankObj.SaveMoneys.ToList();
+        }
+
+        public SaveMoney getMoneyOfUser(int a)
+        {
+            return presentMoney(a);
+        }
+
+        public void UpdateMoney(SaveMoney obj)
+        {
+            updateMoney(obj);
+        }
+
+        public List<Transction> getAllTransction()
+        {
+            return bankObj.Transctions.ToList();
+        }
     }
 }

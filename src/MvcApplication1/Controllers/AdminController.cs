@@ -1,0 +1,27 @@
+using System;
+using System.Web;
+using System.Web.Mvc;
+using MvcApplication1.Models;
+
+namespace MvcApplication1.Controllers
+{
+    public class AdminController : Controller
+    {
+        IAdminInterface interface1;
+
+        public AdminController(IAdminInterface obj)
+        {
+            interface1 = obj;
+        }
+
+        public ActionResult Admin()
+        {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            return View(interface1.getUserList());
+        }
+    }
+}
