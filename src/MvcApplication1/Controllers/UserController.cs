@@ -260,7 +260,7 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            return RedirectToAction("detailQuestion");
+            return RedirectToAction("detailQuestion", new { id = questionid });
         }
 
         public ActionResult PostedQuestion()
