@@ -32,17 +32,23 @@ namespace MvcApplication1.Tests
             Assert.Contains("<option value=\"" + friend + "\">", one.Get("/User/selectFriend"));
         }
 
+        // signs up user one with money and user two as one's friend; returns two's id
+        static string Friends(Browser one, Browser two, string money)
+        {
+            one.SignUp("Sam");
+            two.SignUp("Tia");
+            string friend = two.Id().ToString();
+            one.Post("/User/addMoney", "Money", money);
+            one.Post("/User/AddFriend", "FriendId", friend);
+            return friend;
+        }
+
         [Fact]
         public void TransferMovesMoneyAndShowsInHistory()
         {
             var one = new Browser();
-            one.SignUp("Sam");
             var two = new Browser();
-            two.SignUp("Tia");
-            string friend = two.Id().ToString();
-            one.Post("/User/addMoney", "Money", "150");
-            one.Post("/User/AddFriend", "FriendId", friend);
-
+            string friend = Friends(one, two, "150");
             Assert.Contains("Balance: 150", one.Get("/User/Transction?Friend=" + friend));
             one.Post("/User/SaveTransction", "Money", "40");
             Assert.Contains("Balance: 110", one.Get("/User/HomePage"));
@@ -54,14 +60,10 @@ namespace MvcApplication1.Tests
         public void TransferRefusesNoFriendAndTooMuch()
         {
             var one = new Browser();
-            one.SignUp("Uma");
             var two = new Browser();
-            two.SignUp("Vic");
-            one.Post("/User/addMoney", "Money", "100");
-            one.Post("/User/AddFriend", "FriendId", two.Id().ToString());
-
+            string friend = Friends(one, two, "100");
             Assert.Contains("Please Select one Friend", one.Get("/User/Transction?Friend=-1"));
-            one.Get("/User/Transction?Friend=" + two.Id());
+            one.Get("/User/Transction?Friend=" + friend);
             Assert.Contains("You have not enough money in your account", one.Post("/User/SaveTransction", "Money", "500"));
             Assert.Contains("Balance: 100", one.Get("/User/HomePage"));
             Assert.Contains("Balance: 0", two.Get("/User/HomePage"));
