@@ -8,7 +8,7 @@ run=/tmp/bank-site
 export DEBIAN_FRONTEND=noninteractive
 apt-get update -q >/dev/null
 apt-get install -y -q postgresql nginx-light mono-fastcgi-server4 mono-devel libmono-microsoft-web-infrastructure1.0-cil >/dev/null
-(cd "$site" && npm install -s --no-save --no-package-lock jquery@3 jquery-validation@1 jquery-validation-unobtrusive@4)
+npm install -s --prefix "$site" --no-save --no-package-lock jquery@3 jquery-validation@1 jquery-validation-unobtrusive@4
 dotnet build -v q "$site"
 
 service postgresql start
