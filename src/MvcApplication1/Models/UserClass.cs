@@ -310,7 +310,7 @@ namespace MvcApplication1.Models
             
         }
 
-        //IAdminInterface: the members that UserClass has under other names
+        //IAdminInterface: the members it lacks; each calls its twin where UserClass has one
         public string getUserName(int id)
         {
             return getName(id);
