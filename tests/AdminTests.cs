@@ -19,6 +19,8 @@ namespace MvcApplication1.Tests
             b = new Browser();
             b.LogIn(other, "pw");
             Assert.Equal("/User/HomePage", b.Url);
+            b.Get("/Admin/Admin");
+            Assert.Equal("/Login/Login", b.Url);
         }
     }
 }

@@ -12,6 +12,7 @@ namespace MvcApplication1.Tests
             Assert.Contains("Balance: 0", b.Get("/User/Deposite"));
             b.Post("/User/addMoney", "Money", "100");
             Assert.Contains("Balance: 150", b.Post("/User/addMoney", "Money", "50"));
+            Assert.Contains("You can not deposit a negative amount", b.Post("/User/addMoney", "Money", "-500"));
             Assert.Contains("Balance: 150", b.Get("/User/HomePage"));
         }
 
@@ -57,7 +58,7 @@ namespace MvcApplication1.Tests
         }
 
         [Fact]
-        public void TransferRefusesNoFriendAndTooMuch()
+        public void TransferRefusesNoFriendTooMuchAndNegative()
         {
             var one = new Browser();
             var two = new Browser();
@@ -65,6 +66,7 @@ namespace MvcApplication1.Tests
             Assert.Contains("Please Select one Friend", one.Get("/User/Transction?Friend=-1"));
             one.Get("/User/Transction?Friend=" + friend);
             Assert.Contains("You have not enough money in your account", one.Post("/User/SaveTransction", "Money", "500"));
+            Assert.Contains("You can not send a negative amount", one.Post("/User/SaveTransction", "Money", "-30"));
             Assert.Contains("Balance: 100", one.Get("/User/HomePage"));
             Assert.Contains("Balance: 0", two.Get("/User/HomePage"));
         }

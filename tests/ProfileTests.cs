@@ -12,6 +12,10 @@ namespace MvcApplication1.Tests
             string user = b.SignUp("Fay");
             Assert.Contains("Username: " + user, b.Get("/User/viewDetails"));
             Assert.Contains("href=\"/User/updateForm1\"", b.Get("/User/EditDetails"));
+            var other = new Browser();
+            other.SignUp("Uma");
+            other.Post("/User/Update1", "Id", b.Id().ToString(), "Name", "Eve", "Password", "pw3", "Address", "Road 3");
+            Assert.Contains("<h2>Fay</h2>", b.Get("/User/HomePage"));
 
             string home = b.Post("/User/Update1", "Id", b.Id().ToString(), "Name", "Faye", "Password", "pw2", "Address", "Road 2");
             Assert.Contains("<h2>Faye</h2>", home);
@@ -31,6 +35,9 @@ namespace MvcApplication1.Tests
 
             Assert.Contains(img, one.Post("/User/saveprofile", form));
             Assert.Contains(img, one.Get("/User/viewDetails"));
+            form = new MultipartFormDataContent();
+            form.Add(new ByteArrayContent(new byte[] { 0x3C, 0x25 }), "file", "me.aspx");
+            Assert.Contains("Only a picture can be uploaded", one.Post("/User/saveprofile", form));
             var two = new Browser();
             two.SignUp("Hal");
             string profile = two.Get("/User/ViewProfile/" + id);

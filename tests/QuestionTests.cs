@@ -40,17 +40,21 @@ namespace MvcApplication1.Tests
             var two = new Browser();
             two.SignUp("Max");
             two.Get("/User/detailQuestion/" + id);
+            one.Get("/User/detailQuestion/" + Ask(one, "R-" + one.Id()));
             two.Post("/User/comment", "comment", "first note");
+            Assert.Equal("/User/detailQuestion/" + id, two.Url);
             string page = two.Post("/User/comment", "comment", "second note");
             Assert.Contains("first note by <a href=\"/User/ViewProfile/" + two.Id() + "\">Max</a>", page);
             Assert.Contains("second note by", page);
 
             string first = Regex.Match(page, "first note.*?DeleteComment/(\\d+)").Groups[1].Value;
+            string second = Regex.Match(page, "second note.*?DeleteComment/(\\d+)").Groups[1].Value;
             page = two.Get("/User/DeleteComment/" + first);
             Assert.DoesNotContain("first note", page);
             Assert.Contains("second note", page);
             Assert.Contains("second note", one.Get("/User/newComment?questionid=" + id));
             Assert.Equal("/User/detailQuestion/" + id, one.Url);
+            Assert.Contains("second note", one.Get("/User/DeleteComment/" + second));
         }
 
         [Fact]
@@ -61,6 +65,10 @@ namespace MvcApplication1.Tests
             int id = Ask(b, "Q-" + b.Id());
             Assert.Contains("updateThisQuestion/" + id, b.Get("/User/UpdateQuestion"));
             Assert.Contains("value=\"Q-" + b.Id() + "\"", b.Get("/User/updateThisQuestion/" + id));
+            var other = new Browser();
+            other.SignUp("Ola");
+            other.Post("/User/updateQ", "Id", id.ToString(), "Title", "Not-" + b.Id(), "Question", "not mine");
+            Assert.Contains("Q-" + b.Id() + " <a", b.Get("/User/UpdateQuestion"));
             Assert.Contains("New-" + b.Id() + " <a", b.Post("/User/updateQ", "Id", id.ToString(), "Title", "New-" + b.Id(), "Question", "new text"));
             Assert.Contains("new text", b.Get("/User/UserQuestion?Id=" + id));
         }
@@ -73,6 +81,9 @@ namespace MvcApplication1.Tests
             int id = Ask(b, "Q-" + b.Id());
             b.Get("/User/detailQuestion/" + id);
             b.Post("/User/comment", "comment", "a note");
+            var other = new Browser();
+            other.SignUp("Pia");
+            other.Get("/User/deletion/" + id);
             Assert.Contains("deletion/" + id, b.Get("/User/DeleteMyQuestion"));
 
             Assert.DoesNotContain("deletion/" + id, b.Get("/User/deletion/" + id));

@@ -17,7 +17,7 @@ namespace MvcApplication1.Controllers
         public ActionResult Admin()
         {
             User obj = (User)Session["User"];
-            if (obj == null)
+            if (obj == null || obj.Status != 1)
             {
                 return RedirectToAction("Login", "Login");
             }

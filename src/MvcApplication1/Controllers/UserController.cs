@@ -8,7 +8,7 @@ namespace MvcApplication1.Controllers
 {
     public class UserController : Controller
     {
-        static int questionId;
+        int questionId { get { return (int)Session["Detail"]; } set { Session["Detail"] = value; } }
         IUserInterface interface1;
 
         public ActionResult ViewProfile(int id)
@@ -44,6 +44,10 @@ namespace MvcApplication1.Controllers
             if (obj == null)
             {
                 return RedirectToAction("Login", "Login");
+            }
+            if (interface1.getQuestion(id).UserId != obj.Id)
+            {
+                return RedirectToAction("DeleteMyQuestion");
             }
             List<Comment> comments = new List<Comment>();
             comments = interface1.getAllComments(id);
@@ -152,6 +156,7 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
+            obj.Id = obj1.Id;
             interface1.updateUser(obj);
             return RedirectToAction("HomePage");
 
@@ -186,6 +191,15 @@ namespace MvcApplication1.Controllers
 
         public ActionResult updateQ(UserQuestion q)
         {
+            User obj = (User)Session["User"];
+            if (obj == null)
+            {
+                return RedirectToAction("Login", "Login");
+            }
+            if (interface1.getQuestion(q.Id).UserId != obj.Id)
+            {
+                return RedirectToAction("UpdateQuestion");
+            }
             Console.WriteLine(q.Id);
             Console.WriteLine(q.Title);
             Console.WriteLine(q.Question);
@@ -211,7 +225,10 @@ namespace MvcApplication1.Controllers
                 return RedirectToAction("Login", "Login");
             }
             int temp = (int)Session["Detail"];
-            interface1.deleteComment(id);
+            if (interface1.getComments(temp).Exists(c => c.Id == id && c.UserId == obj.Id))
+            {
+                interface1.deleteComment(id);
+            }
             return RedirectToAction("detailQuestion", new { id = temp });
         }
 
@@ -320,6 +337,11 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
+            if (obj.Money < 0)
+            {
+                ViewBag.message = "You can not deposit a negative amount";
+                return View("Error");
+            }
             SaveMoney temp = interface1.presentMoney(obj1.Id);
             if (temp != null)
             {
@@ -385,6 +407,11 @@ namespace MvcApplication1.Controllers
                 ViewBag.message = "You have not enough money in your account";
                 return View("Error");
             }
+            if (transcationObj.Money < 0)
+            {
+                ViewBag.message = "You can not send a negative amount";
+                return View("Error");
+            }
             if (temp1 == null)
             {
                 ViewBag.message = "Your Receiver Have no account in my bank....";
@@ -429,6 +456,11 @@ namespace MvcApplication1.Controllers
                         string fileName1 = System.IO.Path.GetFileName(files.FileName);
                         string Check = fileName1.ToString();
                         string[] value = Check.Split(new char[] { '.' });
+                        if (Array.IndexOf(new string[] { "jpg", "jpeg", "png", "gif", "bmp" }, value[value.Length - 1].ToLower()) < 0)
+                        {
+                            ViewBag.message = "Only a picture can be uploaded";
+                            return View("Error");
+                        }
                         m += value[value.Length - 1];
                         string FilePath = System.IO.Path.Combine(Server.MapPath(path), m);
 

@@ -7,7 +7,7 @@ namespace MvcApplication1.Models
     {
         #region Users
 
-        List<User> unfriendList();
+        List<User> unfriendList(int MyId);
         User getUser(int id);
         void updateUser(User obj);
         void placePicture(User obj);

@@ -36,15 +36,14 @@ namespace MvcApplication1.Models
             bankObj.SaveChanges();
         }
 
-        public List<User> unfriendList()
+        public List<User> unfriendList(int MyId)
         {
             try
             {
                 var list = from x in bankObj.Users
-                    from y in bankObj.Firends
-                    select new {x,y};
+                    select x;
 
-                var obj = list.Where(h => h.x.Id != h.y.FriendId).Select(h => h.x);
+                var obj = list.Where(x => !bankObj.Firends.Any(y => y.MyId == MyId && y.FriendId == x.Id));
 
                 List<User> users = new List<User>();
 
