@@ -16,7 +16,7 @@ if ! su postgres -c "psql -tAc \"SELECT 1 FROM pg_roles WHERE rolname='bank'\"" 
     su postgres -c "psql -qc \"CREATE ROLE bank LOGIN PASSWORD 'bank'\" && createdb -O bank bank"
 fi
 
-pkill -f fastcgi-mono-server4 || true
+while pkill -f fastcgi-mono-server4; do sleep 1; done
 [ -f $run/nginx.pid ] && kill "$(cat $run/nginx.pid)" 2>/dev/null || true
 mkdir -p $run
 cat > $run/nginx.conf <<CONF
