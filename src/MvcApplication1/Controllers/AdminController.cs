@@ -7,11 +7,11 @@ namespace MvcApplication1.Controllers
 {
     public class AdminController : Controller
     {
-        IAdminInterface interface1;
+        IAdminInterface adminInterface;
 
         public AdminController(IAdminInterface obj)
         {
-            interface1 = obj;
+            adminInterface = obj;
         }
 
         public ActionResult Admin()
@@ -21,7 +21,7 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            return View(interface1.getUserList());
+            return View(adminInterface.getUserList());
         }
     }
 }

@@ -9,12 +9,12 @@ namespace MvcApplication1.Controllers
     {
 
         string message;
-        private ILoginInterface interface1;
+        private ILoginInterface loginInterface;
         public JsonResult userName()
         {
             string name = Request["Name"];
 
-            bool isName = interface1.IsName(name);
+            bool isName = loginInterface.IsName(name);
            
 
             return Json(isName,JsonRequestBehavior.AllowGet);
@@ -23,12 +23,12 @@ namespace MvcApplication1.Controllers
         public JsonResult CheckEmail()
         {
             string email = Request["email"];
-            bool isEmail = interface1.IsEmail(email);
+            bool isEmail = loginInterface.IsEmail(email);
             return Json(isEmail,JsonRequestBehavior.AllowGet);
         }
         public LoginController(ILoginInterface obj)
         {
-           this.interface1 = obj;
+           this.loginInterface = obj;
         }
 
         public ActionResult Index()
@@ -47,7 +47,7 @@ namespace MvcApplication1.Controllers
         public ActionResult userExit(User obj)
         {
          
-            User userExit = interface1.checkUserExit(obj);
+            User userExit = loginInterface.checkUserExit(obj);
             if (userExit == null)
             {
                 message = "Password or user name is wrong.........";
@@ -76,11 +76,11 @@ namespace MvcApplication1.Controllers
             if (ModelState.IsValid)
             {
                 objt.Status = 0;
-                User alreadyExit = interface1.checkAlreadyExit(objt);
+                User alreadyExit = loginInterface.checkAlreadyExit(objt);
                 if (alreadyExit == null)
                 {
                     message = null;
-                    Session["User"] = interface1.AddUser(objt);
+                    Session["User"] = loginInterface.AddUser(objt);
                     return RedirectToAction("HomePage", "User");
                 }
                 else

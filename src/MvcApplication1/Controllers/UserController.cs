@@ -9,7 +9,7 @@ namespace MvcApplication1.Controllers
     public class UserController : Controller
     {
         int questionId { get { return (int)Session["Detail"]; } set { Session["Detail"] = value; } }
-        IUserInterface interface1;
+        IUserInterface userInterface;
 
         public ActionResult ViewProfile(int id)
         {
@@ -18,14 +18,14 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            User user = interface1.getUser(id);
+            User user = userInterface.getUser(id);
             return View(user);
         }
 
 
         public UserController(MvcApplication1.Models.IUserInterface obj)
         {
-            interface1 = obj;
+            userInterface = obj;
         }
 
         public ActionResult MyAllQuestions()
@@ -35,7 +35,7 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            return View(interface1.myQuestion(obj.Id));
+            return View(userInterface.myQuestion(obj.Id));
         }
 
         public ActionResult deletion(int id)
@@ -45,20 +45,20 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            if (interface1.getQuestion(id).UserId != obj.Id)
+            if (userInterface.getQuestion(id).UserId != obj.Id)
             {
                 return RedirectToAction("DeleteMyQuestion");
             }
             List<Comment> comments = new List<Comment>();
-            comments = interface1.getAllComments(id);
+            comments = userInterface.getAllComments(id);
             if (comments != null)
             {
                 foreach (var item in comments)
                 {
-                    interface1.deleteComment(item.Id);
+                    userInterface.deleteComment(item.Id);
                 }
             }
-            interface1.deleteQuestion(id);
+            userInterface.deleteQuestion(id);
             return RedirectToAction("DeleteMyQuestion");
         }
 
@@ -70,7 +70,7 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            return View(interface1.myHistory(obj.Id));
+            return View(userInterface.myHistory(obj.Id));
         }
 
         public ActionResult DeleteMyQuestion()
@@ -81,7 +81,7 @@ namespace MvcApplication1.Controllers
                 return RedirectToAction("Login", "Login");
             }
             User user1 = (User)Session["User"];
-            return View(interface1.myQuestion(user1.Id));
+            return View(userInterface.myQuestion(user1.Id));
         }
 
 
@@ -93,7 +93,7 @@ namespace MvcApplication1.Controllers
                 return RedirectToAction("Login", "Login");
             }
             int id = Int32.Parse(Request["Id"]);
-            return View(interface1.getQuestion(id));
+            return View(userInterface.getQuestion(id));
         }
 
         public ActionResult Index()
@@ -113,8 +113,8 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            ViewBag.balance = interface1.presentMoney(obj.Id);
-            User obj1 = interface1.getUser(obj.Id);
+            ViewBag.balance = userInterface.presentMoney(obj.Id);
+            User obj1 = userInterface.getUser(obj.Id);
             return View(obj1);
         }
 
@@ -126,7 +126,7 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            return View(interface1.getUser(obj.Id));
+            return View(userInterface.getUser(obj.Id));
         }
 
         public ActionResult EditDetails()
@@ -136,7 +136,7 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            return View(interface1.getUser(obj.Id));
+            return View(userInterface.getUser(obj.Id));
         }
 
         public ActionResult updateForm1()
@@ -146,7 +146,7 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            return View(interface1.getUser(obj.Id));
+            return View(userInterface.getUser(obj.Id));
         }
 
         public ActionResult Update1(User obj)
@@ -157,7 +157,7 @@ namespace MvcApplication1.Controllers
                 return RedirectToAction("Login", "Login");
             }
             obj.Id = obj1.Id;
-            interface1.updateUser(obj);
+            userInterface.updateUser(obj);
             return RedirectToAction("HomePage");
 
         }
@@ -180,13 +180,13 @@ namespace MvcApplication1.Controllers
                 return RedirectToAction("Login", "Login");
             }
             q.UserId = obj.Id;
-            interface1.addQuestion(q);
+            userInterface.addQuestion(q);
             return View("question");
         }
 
         public ActionResult updateThisQuestion(int id)
         {
-            return View(interface1.getQuestion(id));
+            return View(userInterface.getQuestion(id));
         }
 
         public ActionResult updateQ(UserQuestion q)
@@ -196,14 +196,14 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            if (interface1.getQuestion(q.Id).UserId != obj.Id)
+            if (userInterface.getQuestion(q.Id).UserId != obj.Id)
             {
                 return RedirectToAction("UpdateQuestion");
             }
             Console.WriteLine(q.Id);
             Console.WriteLine(q.Title);
             Console.WriteLine(q.Question);
-            interface1.updateQuestion(q);
+            userInterface.updateQuestion(q);
             return RedirectToAction("UpdateQuestion");
         }
 
@@ -214,7 +214,7 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            return View(interface1.myQuestion(obj.Id));
+            return View(userInterface.myQuestion(obj.Id));
         }
 
         public ActionResult DeleteComment(int id)
@@ -225,9 +225,9 @@ namespace MvcApplication1.Controllers
                 return RedirectToAction("Login", "Login");
             }
             int temp = (int)Session["Detail"];
-            if (interface1.getComments(temp).Exists(c => c.Id == id && c.UserId == obj.Id))
+            if (userInterface.getComments(temp).Exists(c => c.Id == id && c.UserId == obj.Id))
             {
-                interface1.deleteComment(id);
+                userInterface.deleteComment(id);
             }
             return RedirectToAction("detailQuestion", new { id = temp });
         }
@@ -241,12 +241,12 @@ namespace MvcApplication1.Controllers
                 return RedirectToAction("Login", "Login");
             }
             questionId = id;
-            UserQuestion temp = interface1.getQuestion(id);
+            UserQuestion temp = userInterface.getQuestion(id);
             ViewBag.obj = temp;
-            ViewBag.user = interface1.getUser(temp.UserId);
+            ViewBag.user = userInterface.getUser(temp.UserId);
             ViewBag.user = obj;
-            List<Comment> ans = interface1.getComments(id);
-            ViewBag.p = interface1.getUserList();
+            List<Comment> ans = userInterface.getComments(id);
+            ViewBag.p = userInterface.getUserList();
             if (ans == null)
             {
                 return View();
@@ -265,7 +265,7 @@ namespace MvcApplication1.Controllers
             temp.QuestionId = questionId;
             temp.UserId = obj.Id;
             temp.Comment1 = comment;
-            interface1.saveComment(temp);
+            userInterface.saveComment(temp);
             return RedirectToAction("detailQuestion", new { id = questionId });
         }
 
@@ -287,7 +287,7 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            List<UserQuestion> ans = interface1.getAllQuestion();
+            List<UserQuestion> ans = userInterface.getAllQuestion();
             return View(ans);
         }
 
@@ -316,7 +316,7 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            SaveMoney userMoney = interface1.presentMoney(obj.Id);
+            SaveMoney userMoney = userInterface.presentMoney(obj.Id);
             if (userMoney == null)
             {
                 ViewBag.message = 0;
@@ -342,13 +342,13 @@ namespace MvcApplication1.Controllers
                 ViewBag.message = "You can not deposit a negative amount";
                 return View("Error");
             }
-            SaveMoney temp = interface1.presentMoney(obj1.Id);
+            SaveMoney temp = userInterface.presentMoney(obj1.Id);
             if (temp != null)
             {
                 System.Console.WriteLine(obj1.Id);
                 temp.UserId = obj1.Id;
                 temp.Money += obj.Money;
-                interface1.updateMoney(temp);
+                userInterface.updateMoney(temp);
             }
             else
             {
@@ -356,7 +356,7 @@ namespace MvcApplication1.Controllers
                 System.Console.WriteLine(obj1.Id);
                 temp1.UserId = obj1.Id;
                 temp1.Money = obj.Money;
-                interface1.updateMoney(temp1);
+                userInterface.updateMoney(temp1);
             }
             return RedirectToAction("Deposite");
         }
@@ -376,7 +376,7 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            SaveMoney userMoney = interface1.presentMoney(obj.Id);
+            SaveMoney userMoney = userInterface.presentMoney(obj.Id);
             Session["MyFriend"] = Friend;
             if (userMoney == null)
             {
@@ -400,8 +400,8 @@ namespace MvcApplication1.Controllers
             transcationObj.ReceiverId = (int)Session["MyFriend"];
             System.Console.WriteLine(transcationObj.ReceiverId);
             System.Console.WriteLine(transcationObj.Money);
-            SaveMoney temp = interface1.presentMoney(obj1.Id);
-            User temp1 = interface1.getUser(transcationObj.ReceiverId);
+            SaveMoney temp = userInterface.presentMoney(obj1.Id);
+            User temp1 = userInterface.getUser(transcationObj.ReceiverId);
             if (temp == null || temp.Money < transcationObj.Money)
             {
                 ViewBag.message = "You have not enough money in your account";
@@ -423,9 +423,9 @@ namespace MvcApplication1.Controllers
             obj.Money = transcationObj.Money;
             DateTime now = DateTime.Now;
             obj.Date = now;
-            interface1.addMoney(obj.ReceiverId, obj.Money);
-            interface1.SubMoney(obj.SenderId, obj.Money);
-            interface1.addTransction(obj);
+            userInterface.addMoney(obj.ReceiverId, obj.Money);
+            userInterface.SubMoney(obj.SenderId, obj.Money);
+            userInterface.addTransction(obj);
             return RedirectToAction("selectFriend");
 
         }
@@ -466,9 +466,9 @@ namespace MvcApplication1.Controllers
 
                         //Save Image File
                         files.SaveAs(FilePath);
-                        User user = interface1.getUser(obj.Id);
+                        User user = userInterface.getUser(obj.Id);
                         user.Picture = m;
-                        interface1.placePicture(user);
+                        userInterface.placePicture(user);
 
                     }
 
@@ -499,7 +499,7 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            User tempuser = interface1.getUser(obj.FriendId);
+            User tempuser = userInterface.getUser(obj.FriendId);
             if (tempuser == null)
             {
                 ViewBag.message = "No user of you given id exits in our Bank";
@@ -507,7 +507,7 @@ namespace MvcApplication1.Controllers
             }
             tempuser = (User)Session["User"];
             obj.MyId = tempuser.Id;
-            bool Ans = interface1.checkAlreadyFriend(obj.MyId, obj.FriendId);
+            bool Ans = userInterface.checkAlreadyFriend(obj.MyId, obj.FriendId);
             if (obj.MyId == obj.FriendId)
             {
                 ViewBag.message = "Can not add yourself";
@@ -518,7 +518,7 @@ namespace MvcApplication1.Controllers
                 ViewBag.message = "Friend Already Exit in your list";
                 return View("Error");
             }
-            interface1.addFriend(obj);
+            userInterface.addFriend(obj);
             return RedirectToAction("friend");
         }
 
@@ -531,7 +531,7 @@ namespace MvcApplication1.Controllers
                 return RedirectToAction("Login", "Login");
             }
             ViewBag.print = (string)Session["Er"];
-            return View(interface1.getAllFreinds(obj.Id));
+            return View(userInterface.getAllFreinds(obj.Id));
         }
     }
 }
