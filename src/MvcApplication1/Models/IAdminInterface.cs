@@ -30,7 +30,7 @@ namespace MvcApplication1.Models
 
         #region Money
         List<SaveMoney> getAllMoney();
-        SaveMoney getMoneyOfUser(int a);
+        SaveMoney getMoneyOfUser(int id);
         void UpdateMoney(SaveMoney obj);
         void deleteComment(int id);
         List<Transction> getAllTransction();

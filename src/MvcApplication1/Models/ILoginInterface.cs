@@ -6,9 +6,9 @@ namespace MvcApplication1.Models
     {
         User checkAlreadyExit(User obj);
         User checkUserExit(User obj);
-        bool IsName(string email);
+        bool IsName(string name);
         User AddUser(User obj);
-        bool IsEmail(string u);
+        bool IsEmail(string email);
 
     }
 }

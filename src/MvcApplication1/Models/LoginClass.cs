@@ -28,9 +28,9 @@ namespace MvcApplication1.Models
         }
 
         //true when the email is free
-        public bool IsEmail(string u)
+        public bool IsEmail(string email)
         {
-            return !bankObj.Users.Any(x => x.Email == u);
+            return !bankObj.Users.Any(x => x.Email == email);
         }
 
         //true when the user name is free

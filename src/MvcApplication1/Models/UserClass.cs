@@ -357,9 +357,9 @@ namespace MvcApplication1.Models
             return bankObj.SaveMoneys.ToList();
         }
 
-        public SaveMoney getMoneyOfUser(int a)
+        public SaveMoney getMoneyOfUser(int id)
         {
-            return presentMoney(a);
+            return presentMoney(id);
         }
 
         public void UpdateMoney(SaveMoney obj)
