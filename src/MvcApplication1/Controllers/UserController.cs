@@ -23,7 +23,7 @@ namespace MvcApplication1.Controllers
         }
 
 
-        public UserController(MvcApplication1.Models.IUserInterface obj)
+        public UserController(IUserInterface obj)
         {
             userInterface = obj;
         }
@@ -49,8 +49,7 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("DeleteMyQuestion");
             }
-            List<Comment> comments = new List<Comment>();
-            comments = userInterface.getAllComments(id);
+            List<Comment> comments = userInterface.getAllComments(id);
             if (comments != null)
             {
                 foreach (var item in comments)
@@ -80,8 +79,7 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            User user1 = (User)Session["User"];
-            return View(userInterface.myQuestion(user1.Id));
+            return View(userInterface.myQuestion(obj.Id));
         }
 
 
@@ -345,7 +343,7 @@ namespace MvcApplication1.Controllers
             SaveMoney temp = userInterface.presentMoney(obj1.Id);
             if (temp != null)
             {
-                System.Console.WriteLine(obj1.Id);
+                Console.WriteLine(obj1.Id);
                 temp.UserId = obj1.Id;
                 temp.Money += obj.Money;
                 userInterface.updateMoney(temp);
@@ -353,7 +351,7 @@ namespace MvcApplication1.Controllers
             else
             {
                 SaveMoney temp1 = new SaveMoney();
-                System.Console.WriteLine(obj1.Id);
+                Console.WriteLine(obj1.Id);
                 temp1.UserId = obj1.Id;
                 temp1.Money = obj.Money;
                 userInterface.updateMoney(temp1);
@@ -398,8 +396,8 @@ namespace MvcApplication1.Controllers
                 return RedirectToAction("Login", "Login");
             }
             transcationObj.ReceiverId = (int)Session["MyFriend"];
-            System.Console.WriteLine(transcationObj.ReceiverId);
-            System.Console.WriteLine(transcationObj.Money);
+            Console.WriteLine(transcationObj.ReceiverId);
+            Console.WriteLine(transcationObj.Money);
             SaveMoney temp = userInterface.presentMoney(obj1.Id);
             User temp1 = userInterface.getUser(transcationObj.ReceiverId);
             if (temp == null || temp.Money < transcationObj.Money)
@@ -421,8 +419,7 @@ namespace MvcApplication1.Controllers
             obj.SenderId = obj1.Id;
             obj.ReceiverId = transcationObj.ReceiverId;
             obj.Money = transcationObj.Money;
-            DateTime now = DateTime.Now;
-            obj.Date = now;
+            obj.Date = DateTime.Now;
             userInterface.addMoney(obj.ReceiverId, obj.Money);
             userInterface.SubMoney(obj.SenderId, obj.Money);
             userInterface.addTransction(obj);
@@ -447,15 +444,13 @@ namespace MvcApplication1.Controllers
                 string path = "~/Content/Users/";
                 {
                     HttpPostedFileBase files = Request.Files[0];
-                    string fname = files.FileName;
-                    System.Console.WriteLine(obj.Id);
+                    Console.WriteLine(obj.Id);
                     string m = "img" + obj.Id + ".";
                     Console.WriteLine(m);
                     if (files != null && files.ContentLength > 0)
                     {
                         string fileName1 = System.IO.Path.GetFileName(files.FileName);
-                        string Check = fileName1.ToString();
-                        string[] value = Check.Split(new char[] { '.' });
+                        string[] value = fileName1.Split('.');
                         if (Array.IndexOf(new string[] { "jpg", "jpeg", "png", "gif", "bmp" }, value[value.Length - 1].ToLower()) < 0)
                         {
                             ViewBag.message = "Only a picture can be uploaded";
@@ -505,8 +500,7 @@ namespace MvcApplication1.Controllers
                 ViewBag.message = "No user of you given id exits in our Bank";
                 return View("Error");
             }
-            tempuser = (User)Session["User"];
-            obj.MyId = tempuser.Id;
+            obj.MyId = user1.Id;
             bool Ans = userInterface.checkAlreadyFriend(obj.MyId, obj.FriendId);
             if (obj.MyId == obj.FriendId)
             {
@@ -530,7 +524,7 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            ViewBag.print = (string)Session["Er"];
+            ViewBag.print = Session["Er"];
             return View(userInterface.getAllFreinds(obj.Id));
         }
     }

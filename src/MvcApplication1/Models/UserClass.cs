@@ -100,7 +100,7 @@ namespace MvcApplication1.Models
         {
             try
             {
-                return bankObj.Comments.Where(x => x.QuestionId == questionId).Select(x => x).ToList();
+                return bankObj.Comments.Where(x => x.QuestionId == questionId).ToList();
             }
             catch
             {
@@ -129,7 +129,7 @@ namespace MvcApplication1.Models
         {
             try
             {
-                return bankObj.Comments.Where(x => x.QuestionId == id).Select(x => x).ToList();
+                return bankObj.Comments.Where(x => x.QuestionId == id).ToList();
             }
             catch
             {
@@ -208,7 +208,7 @@ namespace MvcApplication1.Models
         {
             try
             {
-                var list = bankObj.Firends.Where(x => x.MyId == user).Select(x => x);
+                var list = bankObj.Firends.Where(x => x.MyId == user);
 
                 foreach (var l in list)
                 {
@@ -248,7 +248,7 @@ namespace MvcApplication1.Models
             try
             {
                 var list = new List<UserQuestion>();
-                var obj = bankObj.UserQuestions.Where(x => x.UserId == UserId).Select(x => x);
+                var obj = bankObj.UserQuestions.Where(x => x.UserId == UserId);
                 foreach (var o in obj)
                 {
                     list.Add(o);
@@ -293,7 +293,7 @@ namespace MvcApplication1.Models
             try
             {
                 var list = new List<Transction>();
-                var obj = bankObj.Transctions.Where(x => x.SenderId == id).Select(x => x);
+                var obj = bankObj.Transctions.Where(x => x.SenderId == id);
 
                 foreach(var o in obj)
                 {
