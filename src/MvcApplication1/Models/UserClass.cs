@@ -309,7 +309,7 @@ namespace MvcApplication1.Models
             
         }
 
-        //IAdminInterface: the members it lacks; each calls its twin where UserClass has one
+        //The rest of IAdminInterface; each calls its twin where UserClass has one
         public string getUserName(int id)
         {
             return getName(id);
