@@ -222,7 +222,7 @@ namespace MvcApplication1.Controllers
             {
                 return RedirectToAction("Login", "Login");
             }
-            int temp = (int)Session["Detail"];
+            int temp = questionId;
             if (userInterface.getComments(temp).Exists(c => c.Id == id && c.UserId == obj.Id))
             {
                 userInterface.deleteComment(id);
